@@ -1,0 +1,207 @@
+using System;
+using GTA;
+using GTA.Native;
+using GTA.Math;
+
+namespace HackMod05a
+{
+    public class MoreEvents : Script
+
+    {
+        private int mpd;
+        private int sce;
+        private Random rnd = new Random();
+        public MoreEvents()
+        {
+            // Both handlers share this 30000 ms interval, so each runs at most about every 30
+            // seconds, plus any time a handler spends blocked in Wait.
+            Interval = 30000;
+            Tick += PhoneUsers;
+            Tick += TextUsers;
+
+
+        }
+
+
+        /// <summary>
+        /// Gives every eligible ped within 20 units of the player a phone call; drivers of cars are
+        /// then told to keep cruising so the call does not leave them stopped.
+        /// </summary>
+        private void PhoneUsers(object sender, EventArgs e)
+        {
+            foreach (Ped p in World.GetNearbyPeds(Game.Player.Character.Position, 20f))
+            {
+
+                // Usable is checked first so the later property reads never touch a null or
+                // deleted ped; the three story characters are skipped so the player characters are
+                // left alone.
+                if ((Some_Calls.Usable(p))
+                && p.Model != PedHash.Michael
+                && p.Model != PedHash.Franklin
+                && p.Model != PedHash.Trevor
+                && p.IsInAir == false
+                && p.IsInBoat == false
+                && p.IsInCombat == false
+                && p.IsInCover() == false
+                && p.IsInCoverFacingLeft == false
+                && p.IsInFlyingVehicle == false
+                && p.IsInGroup == false
+                && p.IsInHeli == false
+                && p.IsInjured == false
+                && p.IsInMeleeCombat == false
+                && p.IsInPlane == false
+                && p.IsInPoliceVehicle == false
+                && p.IsInSub == false
+                && p.IsInTrain == false
+                && p.IsInWater == false
+                && p.IsAimingFromCover == false
+                && p.IsAlive
+                && p.IsAttached() == false
+                && p.IsBeingJacked == false
+                && p.IsBeingStealthKilled == false
+                && p.IsBeingStunned == false
+                && p.IsDead == false
+                && p.IsDoingDriveBy == false
+                && p.IsDucking == false
+                && p.IsGettingIntoAVehicle == false
+                && p.IsGettingUp == false
+                && p.IsGoingIntoCover == false
+                && p.IsHuman == true)
+
+                {
+                    // Call length is drawn per ped from 10000 to 99999, since Next excludes its
+                    // upper bound.
+                    mpd = rnd.Next(10000, 100000);
+
+
+                    p.Task.UseMobilePhone(mpd);
+                    // Only cars get the cruise task; a ped on a bike or in any other vehicle keeps
+                    // the phone task alone.
+                    if (p.IsInVehicle())
+
+                    {
+                        if (p.CurrentVehicle.Model.IsCar)
+
+                        {
+                            // Cruise speed 50 is passed as is; the call keeps running under its
+                            // own duration.
+                            p.Task.CruiseWithVehicle(p.CurrentVehicle, 50f);
+
+
+                        }
+                    }
+                }
+              
+
+
+            }
+        }
+        /// <summary>
+        /// Puts eligible peds on foot into one of six phone scenarios, then clears their tasks
+        /// after a random wait.
+        /// </summary>
+        private void TextUsers(object sender, EventArgs e)
+        {
+            foreach (Ped p in World.GetNearbyPeds(Game.Player.Character.Position, 20f))
+
+            {
+
+
+                if (Some_Calls.Usable(p))
+
+                {
+
+
+                    if (p.Model != PedHash.Michael
+                    && p.Model != PedHash.Franklin
+                    && p.Model != PedHash.Trevor)
+
+                    {
+
+
+                        if ((p.IsInAir == false
+                        && p.IsInBoat == false
+                        && p.IsInCombat == false
+                        && p.IsInCover() == false
+                        && p.IsInCoverFacingLeft == false
+                        && p.IsInFlyingVehicle == false
+                        && p.IsInGroup == false
+                        && p.IsInHeli == false
+                        && p.IsInjured == false
+                        && p.IsInMeleeCombat == false
+                        && p.IsInPlane == false
+                        && p.IsInPoliceVehicle == false
+                        && p.IsInSub == false
+                        && p.IsInTrain == false
+                        && p.IsInWater == false
+                        && p.IsAimingFromCover == false
+                        && p.IsAlive
+                        && p.IsAttached() == false
+                        && p.IsBeingJacked == false
+                        && p.IsBeingStealthKilled == false
+                        && p.IsBeingStunned == false
+                        && p.IsDead == false
+                        && p.IsDoingDriveBy == false
+                        && p.IsDucking == false
+                        && p.IsGettingIntoAVehicle == false
+                        && p.IsGettingUp == false
+                        && p.IsGoingIntoCover == false
+                        && p.IsHuman == true
+                        && !p.IsInVehicle()))
+
+                        {
+                            // Next(1, 7) yields 1 to 6, one value per scenario below, so every
+                            // draw starts exactly one.
+                            mpd = rnd.Next(10000, 100000);
+                            sce = rnd.Next(1, 7);
+                                 if (sce == 1)
+                                {
+                                    p.Task.StartScenario("WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position);
+                                }
+                                if (sce == 2)
+
+                                {
+                                    p.Task.StartScenario("WORLD_HUMAN_STAND_MOBILE", p.Position);
+                                }
+                                if (sce == 3)
+
+                                {
+                                    p.Task.StartScenario("WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position);
+                                }
+                                if (sce == 4)
+
+                                {
+                                    p.Task.StartScenario("WORLD_HUMAN_TOURIST_MOBILE", p.Position);
+                                }
+                                if (sce == 5)
+
+                                {
+                                    p.Task.StartScenario("EAR_TO_TEXT", p.Position);
+                                }
+                                if (sce == 6)
+
+                                {
+                                    p.Task.StartScenario("EAR_TO_TEXT_FAT", p.Position);
+                                }
+                                // Wait blocks this script for 10 to 100 seconds per ped, so with
+                                // several nearby peds they are handled one after another and the
+                                // loop can run for minutes; a ped may no longer exist when
+                                // ClearAll runs.
+                                Script.Wait(mpd);
+                                p.Task.ClearAll();
+
+                            }
+                        }
+                    }
+
+
+                }
+
+
+
+
+
+            }
+
+    }
+}

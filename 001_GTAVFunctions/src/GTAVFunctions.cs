@@ -179,7 +179,7 @@ namespace GTAV_Functions
         {            
             // Char is cast to int and used as an index into this list, so the order must match the
             // CHAR enum. For example, Default (0) selects CHAR_DEFAULT and Martin_Madrazo (30)
-            // selects CHAR_MARTIN. A CHAR value outside 0 to 30 throws ArgumentOutOfRangeException
+            // selects CHAR_MARTIN. A CHAR value outside 0 to 33 throws ArgumentOutOfRangeException
             // at the lookup.
             List<string> dictionnaries = new List<string>() {
                 "CHAR_DEFAULT",
@@ -212,7 +212,10 @@ namespace GTAV_Functions
                 "CHAR_TRACEY",
                 "CHAR_STRETCH",
                 "CHAR_WADE",
-                "CHAR_MARTIN"  
+                "CHAR_MARTIN",
+                "CHAR_CTOS",
+                "CHAR_AIDENPEARCE",
+                "CHAR_CALIGULA"
             };
 
             // The message goes through the same text-passing native as the help text. It is set
@@ -708,7 +711,7 @@ namespace GTAV_Functions
     }
 
     /// <summary>
-    /// The values index Notify's dictionary list by position, so they must stay 0 to 30 in the
+    /// The values index Notify's dictionary list by position, so they must stay 0 to 33 in the
     /// list's order.
     /// </summary>
     public enum CHAR
@@ -744,6 +747,9 @@ namespace GTAV_Functions
         Stretch = 28,
         Wade = 29,
         Martin_Madrazo = 30,
+        CTOS = 31,
+        AIDENPEARCE = 32,
+        CALIGULA = 33,
     }
 
     /// <summary>
@@ -792,14 +798,16 @@ namespace GTAV_Functions
     }
 
     /// <summary>
-    /// Notify casts the value to int and passes it to its final native. The numbers 4 to 6 have no
-    /// name here.
+    /// Notify casts the value to int and passes it to its final native. The number 6 has no name
+    /// here.
     /// </summary>
     public enum IconType
     {
         Chat_Box = 1,
         Email = 2,
         Add_Friend_Request = 3,
+        SAD = 4,
+        DUMMY = 5,
         Right_Jumping_Arrow = 7,
         RP_Icon = 8,
         Cash_Icon = 9

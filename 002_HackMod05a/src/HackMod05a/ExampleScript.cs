@@ -184,7 +184,7 @@ namespace HackMod05a
                                     // take about 15 seconds before the last notice appears.
                                     GTA.Script.Wait(5000);
 
-                                    GTAVFunctions.Notify("ctOS HACKMETROS ONLINE", "HACK METROS", "ctOS_OverRide", CHAR.CTOS, IconType.CHAT1, true, true);
+                                    GTAVFunctions.Notify("ctOS HACKMETROS ONLINE", "HACK METROS", "ctOS_OverRide", CHAR.CTOS, IconType.Chat_Box, true, true);
                                     mexp = false;
                                 }
                                 else
@@ -197,24 +197,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else 
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -257,7 +257,7 @@ namespace HackMod05a
                                     // is handled.
                                     GTA.Script.Wait(5000);
 
-                                    GTAVFunctions.Notify("ctOS HACKTRAINS ONLINE", "HACK TRAINS", "ctOS_OverRide", CHAR.CTOS, IconType.CHAT1, true, true);
+                                    GTAVFunctions.Notify("ctOS HACKTRAINS ONLINE", "HACK TRAINS", "ctOS_OverRide", CHAR.CTOS, IconType.Chat_Box, true, true);
                                     texp = false;
                                 }
                                 else
@@ -270,24 +270,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -574,10 +574,10 @@ namespace HackMod05a
                 if (LesterCalled || AidenCalled || BadBoyCalled)
                 {
                     GTA.UI.Notify("~r~You are not near a ctOS center~w~");
-                    GTAVFunctions.Notify("ctOS connection lost", "ctOS", "ctOS network", CHAR.DEFAULT, IconType.SAD , true, true);
+                    GTAVFunctions.Notify("ctOS connection lost", "ctOS", "ctOS network", CHAR.Default, IconType.SAD , true, true);
                     // Plays the connect sound first and the disconnect sound after the 5 second
                     // hold. This ordering matches the connect path below.
-                    soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                    soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                     soundPlayer2.Play();
                     // The flashes and the hold add up to 300 + 4×100 + 200 + 5000 + 4×100 + 200 =
                     // 6500 ms. This script's other handlers wait that long too.
@@ -599,7 +599,7 @@ namespace HackMod05a
                     UI.DrawTexture("./scripts/ctOSV/ctOSDisconnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                     GTA.Script.Wait(5000);
                     
-                    soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                    soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                     soundPlayer2.Play();
                     UI.DrawTexture("./scripts/ctOSV/ctOSDisconnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                     GTA.Script.Wait(100);
@@ -628,11 +628,11 @@ namespace HackMod05a
                     if(!dipb)
                     {
                         GTA.UI.Notify("~g~You are near a ctOS center~w~");
-                        GTAVFunctions.Notify("you are now connected to ctOS", "ctOS", "ctOS network", CHAR.DEFAULT, IconType.SAD, true, true);
+                        GTAVFunctions.Notify("you are now connected to ctOS", "ctOS", "ctOS network", CHAR.Default, IconType.SAD, true, true);
                         // dipb is set before the first wait, so the guard is already in place
                         // while the sequence runs.
                         dipb = true;
-                        soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                         soundPlayer2.Play();
                         GTA.Script.Wait(300);
 
@@ -651,7 +651,7 @@ namespace HackMod05a
                         // This uses the same 6500 ms total as the disconnect path.
                         GTA.Script.Wait(5000);
 
-                        soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                         soundPlayer2.Play();
                         UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                         GTA.Script.Wait(100);
@@ -740,7 +740,7 @@ namespace HackMod05a
             nipt = charactercolor + "Wait Before Using The Hack Again~w~";
             merror = "~r~ERROR~w~";
             mcov = charactercolor + "ctOS_OverRide";
-            mcua = "r~No Connection Available~w~";
+            mcua = "~r~No Connection Available~w~";
 
             // A marker file on disk marks a story call as made. Its presence restores the flag on
             // every load, and deleting the file does not clear a flag that is already set.
@@ -813,12 +813,12 @@ namespace HackMod05a
                 // remembered after a reload.
                 AidenCalled = true;
                 System.IO.File.Create(@".\scripts\ctOSV\AidenCalled.ctos");
-                GTAVFunctions.Notify("Nice to meet you Trevor. We'll be in touch.", "Aiden Pearce", "Nice to meet you.", CHAR.AIDENPEARCE, IconType.CHAT1, true, true);
+                GTAVFunctions.Notify("Nice to meet you Trevor. We'll be in touch.", "Aiden Pearce", "Nice to meet you.", CHAR.AIDENPEARCE, IconType.Chat_Box, true, true);
                 // Waits 10 seconds after the notice before the connection animation starts.
                 Wait(10000);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();
                 GTA.Script.Wait(300);
 
@@ -837,7 +837,7 @@ namespace HackMod05a
                 // The disconnect sound starts at the same moment as the 5 second hold, not after
                 // it as in Ctos_Centers.
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 GTA.Script.Wait(5000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -978,11 +978,11 @@ namespace HackMod05a
                 LesterCalled = true;
                 // Saves Lester's progress for later sessions. OnTick reads this file back.
                 System.IO.File.Create(@".\scripts\ctOSV\LesterCalled.ctos");
-                GTAVFunctions.Notify("Alright so the ctOS system will be online tommorow, I need you to come to my house ASAP.", "Lester", "Come Soon", CHAR.CTOS, IconType.CHAT1, true, true);
+                GTAVFunctions.Notify("Alright so the ctOS system will be online tommorow, I need you to come to my house ASAP.", "Lester", "Come Soon", CHAR.CTOS, IconType.Chat_Box, true, true);
                 Wait(10000);
                 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();
                 GTA.Script.Wait(300);
 
@@ -1000,7 +1000,7 @@ namespace HackMod05a
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(5000);
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(100);
@@ -1083,14 +1083,14 @@ namespace HackMod05a
                 GTA.UI.Notify(helptext, true);
                 BadBoyCalled = true;
                 System.IO.File.Create(@".\scripts\ctOSV\BadBoyCalled.ctos");
-                GTAVFunctions.Notify("Do not dissapoint me. You have to earn my trust. I'm about to open your world.", "BadBoy117", "Do not dissapoint me.", CHAR.AIDENPEARCE, IconType.CHAT1, true, true);
+                GTAVFunctions.Notify("Do not dissapoint me. You have to earn my trust. I'm about to open your world.", "BadBoy117", "Do not dissapoint me.", CHAR.AIDENPEARCE, IconType.Chat_Box, true, true);
                 // The help text is shown here before the 10 second wait, whereas Call and Call2
                 // show it at the end of the animation.
                 DisplayHelpTextThisFrame("Open your phone ~INPUT_PHONE~ to access your new hack's and hack San Andreas!");
                 Wait(10000);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();
                 GTA.Script.Wait(300);
 
@@ -1107,7 +1107,7 @@ namespace HackMod05a
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(5000);
-                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(100);
@@ -1177,7 +1177,7 @@ namespace HackMod05a
                         // bout is set before the first wait, so a second press during the blackout
                         // gets the "wait" message.
                         bout = true;
-                        soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\BlackoutStart.wav");
+                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
                         soundPlayer2.Play();
 
                         // Kept on until the end of the sequence. The flag is cleared only after
@@ -1213,7 +1213,7 @@ namespace HackMod05a
                         UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 40000, new Point(500, 50), new Size(242, 80));
                         GTA.Script.Wait(40000);
 
-                        soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\BlackoutOver.wav");
+                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
                         soundPlayer2.Play();
                         UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
                         World.SetBlackout(false);
@@ -1256,19 +1256,19 @@ namespace HackMod05a
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                        GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                         GTA.UI.Notify(nipt);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1297,7 +1297,7 @@ namespace HackMod05a
                                 // rnd.Next(100, 1980) gives 100 to 1979 inclusive. The amount is
                                 // drawn again on each pass.
                                 money = rnd.Next(100, 1980);
-                                soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\hack.wav");
+                                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                                 soundPlayer2.Play();
                                 Game.Player.Money = Game.Player.Money + money;
 
@@ -1319,24 +1319,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1357,7 +1357,7 @@ namespace HackMod05a
                             systemkeyb = true;
                             // rnd.Next(100, 150) gives 100 to 149 inclusive.
                             money = rnd.Next(100, 150);
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\hack.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
                             Game.Player.Money = Game.Player.Money + money;
 
@@ -1366,24 +1366,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1402,7 +1402,7 @@ namespace HackMod05a
                         if (!tripalarmb)
                         {
                             tripalarmb = true;
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\hack.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
                             var tripalarmin = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
                             foreach (Vehicle q in tripalarmin)
@@ -1422,24 +1422,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1458,7 +1458,7 @@ namespace HackMod05a
                         if (!hackmessb)
                         {
                             hackmessb = true;
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\hack.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
                             UI.DrawTexture("./scripts/ctOSV/Chat1.png", 1, 1, 5000, new Point(400, 500), new Size(519, 199));
                             // Waits 2500 ms between most textures. Chat4 is given 3000 ms. The
@@ -1484,24 +1484,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1519,7 +1519,7 @@ namespace HackMod05a
                         if (!trafficb)
                         {
                             trafficb = true;
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\hack.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
                             var vehs = World.GetNearbyPeds(Game.Player.Character, 360f);
                             for (int i = 0; i < vehs.Length; i++)
@@ -1543,24 +1543,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1578,7 +1578,7 @@ namespace HackMod05a
                         if (!hcb)
                         {
                             hcb = true;
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\call.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\call.wav");
                             soundPlayer2.Play();
 
                             // The frame list holds 11×6 + 2 + 11×6 + 31 = 165 frames.
@@ -1610,24 +1610,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }
@@ -1646,7 +1646,7 @@ namespace HackMod05a
                         if (!helihackb)
                         {
                             helihackb = true;
-                            soundPlayer2 = new SoundPlayer(@"scripts\ctOSV\helihack.wav");
+                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\helihack.wav");
                             soundPlayer2.Play();
                             var heli = World.GetNearbyVehicles(Game.Player.Character.Position, 360f);
                             foreach (Vehicle q in heli)
@@ -1669,24 +1669,24 @@ namespace HackMod05a
                         }
                         else
                         {
-                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                            GTAVFunctions.Notify(mipt, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                             GTA.UI.Notify(nipt);
                         }
                     }
                     else
                     {
-                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.CHAT1, true, true);
+                        GTAVFunctions.Notify(mboutt, charactercolor + mcov, mcua, CHAR.CTOS, IconType.Chat_Box, true, true);
                     }
                 }
                 else
                 {
-                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                    GTAVFunctions.Notify(mncsf, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                     GTA.UI.Notify(nncsf);
                 }
             }
             else
             {
-                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.DEFAULT, IconType.SAD, true, true);
+                GTAVFunctions.Notify(mlabs, mcov, merror, CHAR.Default, IconType.SAD, true, true);
                 GTA.UI.Notify(nlabs);
             }
         }

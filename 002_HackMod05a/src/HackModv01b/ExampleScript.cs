@@ -187,7 +187,7 @@ namespace HackModv01b
                 // The flag is set only after control has been returned, so the dialogue can never
                 // replay. It is never reset, so it only clears when the script reloads.
                 AidenCalled = true;
-                GTAVFunctions.Notify("Nice to meet you Trevor. We'll be in touch.", "Aiden Pearce", "Nice to meet you.", CHAR.CHAR_MICHAEL, IconType.TYPE_MESSAGE, true, true);
+                GTAVFunctions.Notify("Nice to meet you Trevor. We'll be in touch.", "Aiden Pearce", "Nice to meet you.", CHAR.Michael, IconType.Chat_Box, true, true);
 
                 // A 10 s pause after the notification, before the connected overlay and sound.
                 Wait(10000);
@@ -199,7 +199,7 @@ namespace HackModv01b
                 // files must sit under scripts\ctOSV there. Play throws if the file is missing,
                 // which ends the method at that point; the flag and the restored control are
                 // already in place by then.
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -215,7 +215,7 @@ namespace HackModv01b
                 // The 5000 ms overlay covers the Wait(5000) below. Here the disconnect sound
                 // starts together with it, not after it.
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 Wait(5000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -338,7 +338,7 @@ namespace HackModv01b
                 UI.Notify(helptext, true);
 
                 LesterCalled = true;
-                GTAVFunctions.Notify("Alright so the ctOS system will be online tommorow, I need you to come to my house ASAP.", "Lester", "Come Soon", CHAR.CHAR_LESTER, IconType.TYPE_MESSAGE, true, true);
+                GTAVFunctions.Notify("Alright so the ctOS system will be online tommorow, I need you to come to my house ASAP.", "Lester", "Come Soon", CHAR.Lester, IconType.Chat_Box, true, true);
 
                 // A 10 s pause after the notification, as in Call, before the same overlay
                 // sequence.
@@ -346,7 +346,7 @@ namespace HackModv01b
 
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();                                                                                    
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -363,7 +363,7 @@ namespace HackModv01b
                 // In this method the disconnect sound starts only after the 5000 ms overlay has
                 // run out.
                 Wait(5000);
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -422,7 +422,7 @@ namespace HackModv01b
                 UI.Notify(helptext, true);
 
                 BadBoyCalled = true;
-                GTAVFunctions.Notify("Do not dissapoint me. You have to earn my trust.", "BadBoy117", "Do not dissapoint me.", CHAR.CHAR_MICHAEL, IconType.TYPE_MESSAGE, true, true);
+                GTAVFunctions.Notify("Do not dissapoint me. You have to earn my trust.", "BadBoy117", "Do not dissapoint me.", CHAR.Michael, IconType.Chat_Box, true, true);
 
                 // The ~INPUT_PHONE~ token is replaced by the game's text system with the control
                 // bound to the phone.
@@ -434,7 +434,7 @@ namespace HackModv01b
                 // the script about 17000 + 2000 + 10000 + 6500 = 35500 ms.
                 Wait(10000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Connected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
                 soundPlayer2.Play();
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -449,7 +449,7 @@ namespace HackModv01b
                 Wait(200);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 Wait(5000);
-                soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\Disconnected.wav");
+                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
                 soundPlayer2.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -487,7 +487,7 @@ namespace HackModv01b
             World.SetBlackout(true);
 
             // The lights go out before the sound starts; the flicker begins 100 ms later.
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\BlackoutStart.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
             soundPlayer2.Play();
 
             // While the blackout runs, other peds ignore the player. The flag is cleared
@@ -524,7 +524,7 @@ namespace HackModv01b
             UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 40000, new Point(500, 50), new Size(242, 80));
             Wait(40000);
             // The end-of-blackout sound starts with the closing flicker rather than after it.
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\BlackoutOver.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
             soundPlayer2.Play();
             UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
             World.SetBlackout(false);
@@ -573,7 +573,7 @@ namespace HackModv01b
         /// </summary>
         private void Money()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\hack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
             soundPlayer2.Play();
             // The money is credited before the overlay is drawn, so it is granted even if the
             // image fails to show.
@@ -586,7 +586,7 @@ namespace HackModv01b
         /// </summary>
         private void SystemKey()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\hack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
             soundPlayer2.Play();
             Game.Player.Money += 1980;
             UI.DrawTexture("./scripts/ctOSV/SystemKey.png", 1, 1, 10000, new Point(350, 500), new Size(468, 61));
@@ -597,7 +597,7 @@ namespace HackModv01b
         /// </summary>
         public void TripAlarm()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\hack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
             soundPlayer2.Play();
             // The radius of 70 is in world units around the player's current position.
             Vehicle[] vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
@@ -622,7 +622,7 @@ namespace HackModv01b
         /// </summary>
         private void HackMess()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\hack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
             soundPlayer2.Play();
             // Same position and size for every image, so each new image is drawn over the previous
             // one.
@@ -646,7 +646,7 @@ namespace HackModv01b
         private void traffic()
         {
 
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\hack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
             soundPlayer2.Play();
             Ped p = Game.Player.Character;
             // The search is centred on the player's ped with a 360-unit radius, and covers
@@ -678,7 +678,7 @@ namespace HackModv01b
         /// </summary>
         private void HackCall()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\call.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\call.wav");
             soundPlayer2.Play();
             // Each frame lasts 350 ms while the next one is drawn 100 ms later, so every frame
             // overlaps the following three (drawn at 0, gone at 350, next frames at 100, 200 and
@@ -1072,7 +1072,7 @@ namespace HackModv01b
         /// </summary>
         public void HackHeli()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@"scripts\ctOSV\helihack.wav");
+            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\helihack.wav");
             soundPlayer2.Play();
             // The model is passed as a raw hash, so only vehicles of that one model are affected.
             Vehicle[] heli = World.GetNearbyVehicles(Game.Player.Character.Position, 360f, (Model)353883353);

@@ -103,7 +103,7 @@ namespace GTA.Native
         {
             string[] answer = Next(hash);
             if (answer == null && hash == Hash.GET_HASH_KEY)
-                answer = new[] { Model.Joaat((string)arguments[0].Value).ToString(CultureInfo.InvariantCulture) };
+                answer = new[] { ((int)Model.Joaat((string)arguments[0].Value)).ToString(CultureInfo.InvariantCulture) };
             if (answer != null)
             {
                 int output = 1;

@@ -1,8 +1,8 @@
 /*
- * Stand-in for the script host's native-call API (GTA.Native). Every call prints one line. A call
- * that returns a value gets the answers the host queued for that native, in order, the last one
- * repeating: the return value first, then the values its OutputArguments receive. GET_HASH_KEY is
- * computed unless answered, and SET_PLAYER_MODEL really changes the player's model.
+ * Stand-in for the script host's native-call API (GTA.Native). Every call prints one line and takes
+ * the answers the host queued for that native, in order, the last one repeating: the return value
+ * first, then the values its OutputArguments receive. With none queued a call returns the default.
+ * GET_HASH_KEY is computed unless answered, and SET_PLAYER_MODEL really changes the player's model.
  */
 using System;
 using System.Collections.Generic;
@@ -94,25 +94,39 @@ namespace GTA.Native
 
         public static void Call(Hash hash, params InputArgument[] arguments)
         {
-            Console.WriteLine("native " + Name(hash) + "(" + string.Join(", ", arguments.Select(a => a.ToString())) + ")");
+            Answered(hash, arguments);
+            Console.WriteLine(Line(hash, arguments));
             if (hash == Hash.SET_PLAYER_MODEL)
                 Game.Player.Character.ChangeModel(new Model((int)arguments[1].Value));
         }
 
         public static T Call<T>(Hash hash, params InputArgument[] arguments)
         {
-            string[] answer = Next(hash);
+            string[] answer = Answered(hash, arguments);
             if (answer == null && hash == Hash.GET_HASH_KEY)
                 answer = new[] { ((int)Model.Joaat((string)arguments[0].Value)).ToString(CultureInfo.InvariantCulture) };
+            T result = Convert<T>(answer?[0]);
+            Console.WriteLine(Line(hash, arguments) + " -> " + (result == null ? "null" : new InputArgument(result).ToString()));
+            return result;
+        }
+
+        /// <summary>Takes the next answer for the native and hands its outputs to the OutputArguments.</summary>
+        static string[] Answered(Hash hash, InputArgument[] arguments)
+        {
+            string[] answer = Next(hash);
             if (answer != null)
             {
                 int output = 1;
                 foreach (OutputArgument argument in arguments.OfType<OutputArgument>())
                     argument.Result = output < answer.Length ? answer[output++] : null;
             }
-            T result = Convert<T>(answer?[0]);
-            Console.WriteLine("native " + Name(hash) + "(" + string.Join(", ", arguments.Select(a => a.ToString())) + ") -> " + (result == null ? "null" : new InputArgument(result).ToString()));
-            return result;
+            return answer;
+        }
+
+        static string Line(Hash hash, InputArgument[] arguments)
+        {
+            string name = Enum.IsDefined(typeof(Hash), hash) ? hash.ToString() : "0x" + ((ulong)hash).ToString("X16");
+            return "native " + name + "(" + string.Join(", ", arguments.Select(a => a.ToString())) + ")";
         }
 
         /// <summary>
@@ -136,11 +150,6 @@ namespace GTA.Native
             if (!answers.TryGetValue(hash, out Queue<string[]> queue) || queue.Count == 0)
                 return null;
             return queue.Count > 1 ? queue.Dequeue() : queue.Peek();
-        }
-
-        static string Name(Hash hash)
-        {
-            return Enum.IsDefined(typeof(Hash), hash) ? hash.ToString() : "0x" + ((ulong)hash).ToString("X16");
         }
 
         internal static T Convert<T>(string value)

@@ -95,14 +95,15 @@ namespace Tests
         [Fact]
         public void NotifyShowsTheMessageWithTheCharactersPictureAndReturnsTheGamesAnswer()
         {
-            Run("player 0 0 0 Franklin", "answer 0x1CCD9A37359072CF 7");
+            Run("player 0 0 0 Franklin", "answer 0x2ED7843F8F801023 7");
             Output();
             Assert.Equal(7, GTAVFunctions.Notify("Hi", "Lester", "Job", CHAR.CTOS, IconType.SAD));
             string shown = Output();
             Assert.Contains("native _ADD_TEXT_COMPONENT_STRING(\"Hi\")", shown);
             Assert.Contains("native SET_CONTROL_SHAKE(0, 1000, 10)", shown);
             Assert.Contains("sound Notification from Phone_SoundSet_Franklin", shown);
-            Assert.Contains("native 0x1CCD9A37359072CF(\"CHAR_CTOS\", \"CHAR_CTOS\", 0, 4, \"Lester\", \"Job\") -> 7", shown);
+            Assert.Contains("native 0x1CCD9A37359072CF(\"CHAR_CTOS\", \"CHAR_CTOS\", 0, 4, \"Lester\", \"Job\")", shown);
+            Assert.EndsWith("native 0x2ED7843F8F801023(False, True) -> 7", shown.Trim());
 
             GTAVFunctions.Notify("Quiet", Char: CHAR.Lester, MessageTone: false, ShakePad: false);
             string quiet = Output();
@@ -276,12 +277,11 @@ namespace Tests
         [Fact]
         public void ToggleCameraRendersANewCameraThenDestroysThemAll()
         {
-            GTAVFunctions.ToggleCamera(null, true, new Vector3(1, 2, 3));
+            Camera camera = null;
+            GTAVFunctions.ToggleCamera(ref camera, true, new Vector3(1, 2, 3));
             Assert.Equal(new[] { "camera 2 created at (1, 2, 3) rotation (0, 0, 90) fov 50", "native RENDER_SCRIPT_CAMS(1, 0, 2, 0, 0)" }, Lines(""));
-            Camera camera = World.CreateCamera(new Vector3(), new Vector3(), 40);
-            Output();
-            GTAVFunctions.ToggleCamera(camera, false);
-            Assert.Equal(new[] { "native RENDER_SCRIPT_CAMS(0, 0, 3, 1, 1)", "all cameras destroyed" }, Lines(""));
+            GTAVFunctions.ToggleCamera(ref camera, false);
+            Assert.Equal(new[] { "native RENDER_SCRIPT_CAMS(0, 0, 2, 1, 1)", "all cameras destroyed" }, Lines(""));
         }
     }
 }

@@ -193,7 +193,7 @@ namespace GTAV_Functions
                 "CHAR_MINOTAUR",
                 "CHAR_EPSILON",
                 "CHAR_MILSITE",
-                "CHAR_CARSITE",
+                "CHAR_CARSITE2",
                 "CHAR_DR_FRIEDLANDER",
                 "CHAR_BIKESITE",
                 "CHAR_LIFEINVADER",
@@ -206,7 +206,7 @@ namespace GTAV_Functions
                 "CHAR_JIMMY",
                 "CHAR_LESTER",
                 "CHAR_DAVE",
-                "CHAR_LAMAR",
+                "CHAR_CHOP",
                 "CHAR_DEVIN",
                 "CHAR_AMANDA",
                 "CHAR_TRACEY",
@@ -219,7 +219,7 @@ namespace GTAV_Functions
             };
 
             // The message goes through the same text-passing native as the help text. It is set
-            // before the final call, which produces the returned int.
+            // before the picture call, and the draw call at the end produces the returned int.
             Function.Call((Hash)0x202709F4C58A0424, "STRING");
             Function.Call((Hash)0x6C188BE134E074AA, Message);
             if (ShakePad)
@@ -231,12 +231,13 @@ namespace GTAV_Functions
                 Game.PlaySound("Notification", "Phone_SoundSet_"+getCharacterName());
 
             int pic_type = (int)Icon_Type;
-            // The same string fills both of the first two arguments of the final call. Icon_Type
+            // The same string fills both of the first two arguments of the picture call. Icon_Type
             // is passed as its int value, so Email gives 2.
             string dictionnary = dictionnaries[(int)Char];
 
-            return Function.Call<int>((Hash)0x1CCD9A37359072CF, 
+            Function.Call((Hash)0x1CCD9A37359072CF, 
                                       new InputArgument[] { dictionnary, dictionnary, 0, pic_type, Sender, Subject });
+            return Function.Call<int>((Hash)0x2ED7843F8F801023, false, true);
         }
         #endregion
 
@@ -673,11 +674,10 @@ namespace GTAV_Functions
 
         /// <summary>
         /// Turning on creates a camera at Position with rotation (0,0,90) and a field of view of
-        /// 50, then renders script cameras. The new camera is only stored in the parameter, so the
-        /// caller's variable is not changed. Turning off reads camera.Handle, so a null camera
-        /// throws there, and then every script camera is destroyed.
+        /// 50, stores it in the caller's variable, then renders script cameras. Turning off reads
+        /// camera.Handle, so a null camera throws there, and then every script camera is destroyed.
         /// </summary>
-        public static void ToggleCamera(Camera camera, bool OnOff, GTA.Math.Vector3 Position = new Vector3())
+        public static void ToggleCamera(ref Camera camera, bool OnOff, GTA.Math.Vector3 Position = new Vector3())
         {
             if (OnOff)
             {

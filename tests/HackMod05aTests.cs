@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using HackMod05a;
@@ -138,7 +139,7 @@ namespace Tests
 
         [Theory]
         [InlineData("Blackout", "", "blackout on", "player ignored by everyone off")]
-        [InlineData("Hack Traffic Lights", "vehicle asea -170 6280 31 car driven|ped -175 6280 31", "ped 12 (a_m_y_business_01) task: drive vehicle 11 (asea) to (-175, 6280, 31) at 290", "(Rushed)")]
+        [InlineData("Hack Traffic Lights", "vehicle asea -170 6280 31 car driven|ped -175 6280 31", "ped 12 (a_m_y_business_01) task: drive vehicle 11 (asea) to (-175, 6280, 31) at 290", "(1076625445)")]
         [InlineData("Hack Civillian Bank", "ped -175 6280 31", "money 0 ->", "ped 11 (a_m_y_business_01) task: flee from ped 1 (Michael)")]
         [InlineData("Hack Text Service", "", "texture ./scripts/ctOSV/Chat1.png", "texture ./scripts/ctOSV/Chat6.png")]
         [InlineData("Hack Call", "", "texture ./scripts/ctOSV/audio1.png", "texture ./scripts/ctOSV/audio6.png")]
@@ -218,15 +219,19 @@ namespace Tests
         public void EveryThirtySecondsNearbyPedsTakeCallsAndStartPhoneScenarios()
         {
             Start(typeof(ExampleScript));
-            string first = Run("ped -2995 -3000 0", "vehicle asea -2990 -3000 0 car driven", "tick");
-            Assert.Equal(2, Count(first, "task: use mobile phone for"));
+            string first = Run("ped -2995 -3000 0", "vehicle asea -2990 -3000 0 car driven", "ped -2993 -3000 0", "tick");
+            Assert.Equal(3, Count(first, "task: use mobile phone for"));
             Assert.Equal(1, Count(first, "task: cruise with vehicle"));
-            Assert.Contains("ped 2 (a_m_y_business_01) task: scenario ", first);
-            Assert.Contains("ped 2 (a_m_y_business_01) task: clear all", first);
-            Assert.DoesNotContain("ped 4 (a_m_y_business_01) task: scenario", first);
+            // Both peds on foot start a timed scenario in the same tick; nothing waits for one to end.
+            string[] scenarios = first.Split('\n').Where(line => line.StartsWith("native TASK_START_SCENARIO_AT_POSITION(")).ToArray();
+            Assert.Equal(2, scenarios.Length);
+            Assert.StartsWith("native TASK_START_SCENARIO_AT_POSITION(ped 2 (a_m_y_business_01), ", scenarios[0]);
+            Assert.StartsWith("native TASK_START_SCENARIO_AT_POSITION(ped 5 (a_m_y_business_01), ", scenarios[1]);
+            Assert.All(scenarios, line => Assert.InRange(int.Parse(line.Split(new[] { ", " }, StringSplitOptions.None)[6]), 10000, 99999));
+            Assert.DoesNotContain("clear all", first);
 
             Assert.DoesNotContain("use mobile phone", Run("tick 10"));
-            Assert.Equal(2, Count(Run("tick 600"), "task: use mobile phone for"));
+            Assert.Equal(3, Count(Run("tick 600"), "task: use mobile phone for"));
         }
     }
 }

@@ -39,7 +39,7 @@ namespace Tests
 
         [Theory]
         [InlineData("Blackout", "", "blackout on", "player ignored by everyone off")]
-        [InlineData("Hack Traffic Lights", "vehicle asea 10 0 0 car driven|ped 5 0 0", "ped 3 (a_m_y_business_01) task: drive vehicle 2 (asea) to (5, 0, 0) at 290", "(Rushed)")]
+        [InlineData("Hack Traffic Lights", "vehicle asea 10 0 0 car driven|ped 5 0 0", "ped 3 (a_m_y_business_01) task: drive vehicle 2 (asea) to (5, 0, 0) at 290", "(1076625445)")]
         [InlineData("Hack Civillian Bank", "", "money 0 -> 1980", "texture ./scripts/ctOSV/Money.png")]
         [InlineData("Hack Text Service", "", "texture ./scripts/ctOSV/Chat1.png", "texture ./scripts/ctOSV/Chat6.png")]
         [InlineData("Hack Call", "", "texture ./scripts/ctOSV/audio1.png", "texture ./scripts/ctOSV/audio6.png")]

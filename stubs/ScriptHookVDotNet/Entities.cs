@@ -194,7 +194,6 @@ namespace GTA
         public void UseMobilePhone() => Give("use mobile phone");
         public void UseMobilePhone(int duration) => Give("use mobile phone for " + duration + " ms");
         public void CruiseWithVehicle(Vehicle vehicle, float speed) => Give("cruise with " + vehicle + " at " + speed);
-        public void StartScenario(string name, Vector3 position) => Give("scenario " + name + " at " + position);
         public void FleeFrom(Ped ped) => Give("flee from " + ped);
         public void DriveTo(Vehicle vehicle, Vector3 position, float radius, float speed) => Give("drive " + vehicle + " to " + position + " at " + speed + " (" + ped.DrivingStyle + ")");
         public void FightAgainstHatedTargets(float radius) => Give("fight hated targets within " + radius);

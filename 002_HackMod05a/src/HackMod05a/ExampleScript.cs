@@ -1529,11 +1529,11 @@ namespace HackMod05a
                                 if (vehs[i].IsInVehicle() && i + 1 < vehs.Length)
                                 {
                                     var mycar = vehs[i].CurrentVehicle;
-                                    // Each assignment replaces the one before it, so the driving
-                                    // style that remains is Rushed.
+                                    // The three driving styles are combined, so the driver ignores
+                                    // lights, overtakes and drives rushed.
                                     vehs[i].DrivingStyle = DrivingStyle.IgnoreLights;
-                                    vehs[i].DrivingStyle = DrivingStyle.SometimesOvertakeTraffic;
-                                    vehs[i].DrivingStyle = DrivingStyle.Rushed;
+                                    vehs[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
+                                    vehs[i].DrivingStyle |= DrivingStyle.Rushed;
                                     // The target speed is the car's current speed plus 290. A car
                                     // doing 20 is given 310.
                                     vehs[i].Task.DriveTo(mycar, vehs[i + 1].Position, 1f, mycar.Speed + 290f);

@@ -14,7 +14,7 @@ namespace HackMod05a
         public MoreEvents()
         {
             // Both handlers share this 30000 ms interval, so each runs at most about every 30
-            // seconds, plus any time a handler spends blocked in Wait.
+            // seconds.
             Interval = 30000;
             Tick += PhoneUsers;
             Tick += TextUsers;
@@ -97,8 +97,8 @@ namespace HackMod05a
             }
         }
         /// <summary>
-        /// Puts eligible peds on foot into one of six phone scenarios, then clears their tasks
-        /// after a random wait.
+        /// Puts eligible peds on foot into one of six phone scenarios, each for a random 10 to 100
+        /// seconds.
         /// </summary>
         private void TextUsers(object sender, EventArgs e)
         {
@@ -151,44 +151,38 @@ namespace HackMod05a
 
                         {
                             // Next(1, 7) yields 1 to 6, one value per scenario below, so every
-                            // draw starts exactly one.
+                            // draw starts exactly one; the game ends it after mpd milliseconds.
                             mpd = rnd.Next(10000, 100000);
                             sce = rnd.Next(1, 7);
                                  if (sce == 1)
                                 {
-                                    p.Task.StartScenario("WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
                                 if (sce == 2)
 
                                 {
-                                    p.Task.StartScenario("WORLD_HUMAN_STAND_MOBILE", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
                                 if (sce == 3)
 
                                 {
-                                    p.Task.StartScenario("WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
                                 if (sce == 4)
 
                                 {
-                                    p.Task.StartScenario("WORLD_HUMAN_TOURIST_MOBILE", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_TOURIST_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
                                 if (sce == 5)
 
                                 {
-                                    p.Task.StartScenario("EAR_TO_TEXT", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
                                 if (sce == 6)
 
                                 {
-                                    p.Task.StartScenario("EAR_TO_TEXT_FAT", p.Position);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT_FAT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
                                 }
-                                // Wait blocks this script for 10 to 100 seconds per ped, so with
-                                // several nearby peds they are handled one after another and the
-                                // loop can run for minutes; a ped may no longer exist when
-                                // ClearAll runs.
-                                Script.Wait(mpd);
-                                p.Task.ClearAll();
 
                             }
                         }

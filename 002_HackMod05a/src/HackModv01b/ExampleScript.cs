@@ -662,8 +662,8 @@ namespace HackModv01b
                     // vehicle.
                     Vehicle v = dd[i].CurrentVehicle;
                     dd[i].DrivingStyle = DrivingStyle.IgnoreLights;
-                    dd[i].DrivingStyle = DrivingStyle.SometimesOvertakeTraffic;
-                    dd[i].DrivingStyle = DrivingStyle.Rushed;
+                    dd[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
+                    dd[i].DrivingStyle |= DrivingStyle.Rushed;
                     // The target is wherever the next ped happens to be, which may be on foot or
                     // in another car. The speed adds 290 to the current speed; for example, a car
                     // moving at 15 is given 305.

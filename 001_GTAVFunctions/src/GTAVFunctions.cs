@@ -230,13 +230,12 @@ namespace GTAV_Functions
             if (MessageTone)
                 Game.PlaySound("Notification", "Phone_SoundSet_"+getCharacterName());
 
-            int pic_type = (int)Icon_Type;
             // The same string fills both of the first two arguments of the picture call. Icon_Type
             // is passed as its int value, so Email gives 2.
             string dictionnary = dictionnaries[(int)Char];
 
             Function.Call((Hash)0x1CCD9A37359072CF, 
-                                      new InputArgument[] { dictionnary, dictionnary, 0, pic_type, Sender, Subject });
+                                      new InputArgument[] { dictionnary, dictionnary, 0, (int)Icon_Type, Sender, Subject });
             return Function.Call<int>((Hash)0x2ED7843F8F801023, false, true);
         }
         #endregion
@@ -268,7 +267,7 @@ namespace GTAV_Functions
             }
             catch (Exception e)
             {
-                UI.Notify("Error: " + e.Message.ToString());
+                UI.Notify("Error: " + e.Message);
             }
   
         }
@@ -296,28 +295,24 @@ namespace GTAV_Functions
             // one whose info type is 4. If none is found, Found stays false and Position stays the
             // zero vector.
             int waypoint = Function.Call<int>((Hash)0x186E5D252FA50E7D);
-            bool temp_bool = false;
-            GTA.Math.Vector3 temp_v3;
-            temp_v3 = new Vector3(); //placeholder
-            int blipIterator = 0;
-            blipIterator = Function.Call<int>(Hash.GET_FIRST_BLIP_INFO_ID, waypoint); 
+            bool found = false;
+            Vector3 position = new Vector3();
+            int blipIterator = Function.Call<int>(Hash.GET_FIRST_BLIP_INFO_ID, waypoint); 
             // The loop ends at the first handle that does not exist, which covers both an empty
             // list and the end of the walk.
             while (Function.Call<int>(Hash.DOES_BLIP_EXIST, blipIterator) != 0)
             { 
                 if (Function.Call<int>(Hash.GET_BLIP_INFO_ID_TYPE, blipIterator) == 4)
                 {
-                    int blip = blipIterator; //just to simplify
-                    temp_bool = true;
-                    Blip final_blip = new Blip(blip);
-                    temp_v3 = final_blip.Position;
+                    found = true;
+                    position = new Blip(blipIterator).Position;
                     break; //stop looping once we find it
                 }
                 // The next call takes the same sprite id as the first call, and the walk continues
                 // from where the game left off.
                 blipIterator = Function.Call<int>(Hash.GET_NEXT_BLIP_INFO_ID, waypoint); 
             }
-            return new Waypoint(temp_v3, temp_bool);
+            return new Waypoint(position, found);
         }
 
 
@@ -345,7 +340,7 @@ namespace GTAV_Functions
                    // Without ClearOthers, _onOff keeps OnOff and is sent to every existing extra
                    // in the loop, and extraID is not used at all.
                    if (ClearOthers == true)
-                        _onOff = ((int)extraID == I) ? false : true;
+                        _onOff = (extraID == I) ? false : true;
 
                    Function.Call(Hash.SET_VEHICLE_EXTRA, veh, I, _onOff);                      
                 }
@@ -498,9 +493,8 @@ namespace GTAV_Functions
             // UsePixelValues they become UI.WIDTH and UI.HEIGHT. For example, if the width were
             // 1280, x 100 with width 200 and DrawFromCenter false gives a center of 200, then
             // 200/1280 = 0.15625.
-            int there = 1;
-            int here = UsePixelValues ? UI.WIDTH : there;
-            int everywhere = UsePixelValues ? UI.HEIGHT : there;
+            int widthDivisor = UsePixelValues ? UI.WIDTH : 1;
+            int heightDivisor = UsePixelValues ? UI.HEIGHT : 1;
             if (!DrawFromCenter)
             {
                 // Without DrawFromCenter, the top-left point is moved to the center, because
@@ -509,10 +503,10 @@ namespace GTAV_Functions
                 x += width / 2f;
                 y += height / 2f;
             }
-            x = x / here;
-            y = y / everywhere;
-            width = width / here;
-            height = height / everywhere;
+            x = x / widthDivisor;
+            y = y / heightDivisor;
+            width = width / widthDivisor;
+            height = height / heightDivisor;
             Function.Call(Hash.DRAW_RECT, x, y, width, height, color.R, color.G, color.B, alpha);
         }
 

@@ -40,7 +40,7 @@ namespace HackMod05a
 
                     // A second native test labels calling peds separately, so a ped matching both
                     // tests gets both labels.
-                    if (Function.Call<bool>(unchecked((Hash)0xB8EBB1E9D3588C10), p))
+                    if (Function.Call<bool>((Hash)0xB8EBB1E9D3588C10, p))
 
                     {
 

@@ -686,7 +686,7 @@ namespace HackMod05a
 
             // The HUD is drawn only for the three main characters while connected and with no
             // blackout, and only after at least one story call.
-            if (Game.Player.Character.Model == (Model)PedHash.Michael && ncs && !bout)
+            if (Game.Player.Character.Model == PedHash.Michael && ncs && !bout)
             {
                 if (LesterCalled || AidenCalled || BadBoyCalled)
                 {
@@ -697,7 +697,7 @@ namespace HackMod05a
                 }
             }
 
-            if (Game.Player.Character.Model == (Model)PedHash.Franklin && ncs && !bout)
+            if (Game.Player.Character.Model == PedHash.Franklin && ncs && !bout)
             {
                 if (LesterCalled || AidenCalled || BadBoyCalled)
                 {
@@ -708,7 +708,7 @@ namespace HackMod05a
                 }
             }
 
-            if (Game.Player.Character.Model == (Model)PedHash.Trevor && ncs && !bout)
+            if (Game.Player.Character.Model == PedHash.Trevor && ncs && !bout)
             {
                 if (LesterCalled || AidenCalled || BadBoyCalled)
                 {
@@ -721,7 +721,7 @@ namespace HackMod05a
 
             // Any other model gets its model name as the player name and an untinted HUD. This
             // happens whatever the connection state is.
-            if (Game.Player.Character.Model != (Model)PedHash.Franklin && Game.Player.Character.Model != (Model)PedHash.Michael && Game.Player.Character.Model != (Model)PedHash.Trevor)
+            if (Game.Player.Character.Model != PedHash.Franklin && Game.Player.Character.Model != PedHash.Michael && Game.Player.Character.Model != PedHash.Trevor)
             {
                 playername = Game.Player.Character.Model.ToString();
                 helptext = ("You are now connected to ctOS");
@@ -1310,7 +1310,7 @@ namespace HackMod05a
                                 // Flee is only ordered for a ped that passes every check here.
                                 // None of these peds is the player's model or one of the three
                                 // main characters.
-                                if (Some_Calls.Usable(peds[i]) && peds[i].Model != Game.Player.Character.Model && peds[i].Model != (Model)PedHash.Michael && peds[i].Model != (Model)PedHash.Franklin && peds[i].Model != (Model)PedHash.Trevor && !peds[i].IsInAir && !peds[i].IsInBoat && !peds[i].IsInCombat && !peds[i].IsInCover() && !peds[i].IsInCoverFacingLeft && !peds[i].IsInFlyingVehicle && !peds[i].IsInGroup && !peds[i].IsInHeli && !peds[i].IsInjured && !peds[i].IsInMeleeCombat && !peds[i].IsInPlane && !peds[i].IsInPoliceVehicle && !peds[i].IsInSub && !peds[i].IsInTrain && !peds[i].IsInWater && !peds[i].IsAimingFromCover && peds[i].IsAlive && !peds[i].IsAttached() && !peds[i].IsBeingJacked && !peds[i].IsBeingStealthKilled && !peds[i].IsBeingStunned && !peds[i].IsDead && !peds[i].IsDoingDriveBy && !peds[i].IsDucking && !peds[i].IsGettingIntoAVehicle && !peds[i].IsGettingUp && !peds[i].IsGoingIntoCover && peds[i].IsHuman)
+                                if (Some_Calls.Usable(peds[i]) && peds[i].Model != Game.Player.Character.Model && peds[i].Model != PedHash.Michael && peds[i].Model != PedHash.Franklin && peds[i].Model != PedHash.Trevor && !peds[i].IsInAir && !peds[i].IsInBoat && !peds[i].IsInCombat && !peds[i].IsInCover() && !peds[i].IsInCoverFacingLeft && !peds[i].IsInFlyingVehicle && !peds[i].IsInGroup && !peds[i].IsInHeli && !peds[i].IsInjured && !peds[i].IsInMeleeCombat && !peds[i].IsInPlane && !peds[i].IsInPoliceVehicle && !peds[i].IsInSub && !peds[i].IsInTrain && !peds[i].IsInWater && !peds[i].IsAimingFromCover && peds[i].IsAlive && !peds[i].IsAttached() && !peds[i].IsBeingJacked && !peds[i].IsBeingStealthKilled && !peds[i].IsBeingStunned && !peds[i].IsDead && !peds[i].IsDoingDriveBy && !peds[i].IsDucking && !peds[i].IsGettingIntoAVehicle && !peds[i].IsGettingUp && !peds[i].IsGoingIntoCover && peds[i].IsHuman)
                                 {
                                     peds[i].Task.FleeFrom(Game.Player.Character);
                                 }
@@ -1404,8 +1404,8 @@ namespace HackMod05a
                             tripalarmb = true;
                             soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
-                            var tripalarmin = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
-                            foreach (Vehicle q in tripalarmin)
+                            var vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
+                            foreach (Vehicle q in vehicles)
                             {
                                 // Vehicles whose alarm is already going are skipped, so pressing
                                 // again does not restart them.
@@ -1521,22 +1521,22 @@ namespace HackMod05a
                             trafficb = true;
                             soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
                             soundPlayer2.Play();
-                            var vehs = World.GetNearbyPeds(Game.Player.Character, 360f);
-                            for (int i = 0; i < vehs.Length; i++)
+                            var peds = World.GetNearbyPeds(Game.Player.Character, 360f);
+                            for (int i = 0; i < peds.Length; i++)
                             {
-                                // i + 1 < vehs.Length makes sure a next ped exists to drive
+                                // i + 1 < peds.Length makes sure a next ped exists to drive
                                 // toward, so the last ped in the list is never sent anywhere.
-                                if (vehs[i].IsInVehicle() && i + 1 < vehs.Length)
+                                if (peds[i].IsInVehicle() && i + 1 < peds.Length)
                                 {
-                                    var mycar = vehs[i].CurrentVehicle;
+                                    var mycar = peds[i].CurrentVehicle;
                                     // The three driving styles are combined, so the driver ignores
                                     // lights, overtakes and drives rushed.
-                                    vehs[i].DrivingStyle = DrivingStyle.IgnoreLights;
-                                    vehs[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
-                                    vehs[i].DrivingStyle |= DrivingStyle.Rushed;
+                                    peds[i].DrivingStyle = DrivingStyle.IgnoreLights;
+                                    peds[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
+                                    peds[i].DrivingStyle |= DrivingStyle.Rushed;
                                     // The target speed is the car's current speed plus 290. A car
                                     // doing 20 is given 310.
-                                    vehs[i].Task.DriveTo(mycar, vehs[i + 1].Position, 1f, mycar.Speed + 290f);
+                                    peds[i].Task.DriveTo(mycar, peds[i + 1].Position, 1f, mycar.Speed + 290f);
                                 }
                             }
                             trafficb = false;
@@ -1648,8 +1648,8 @@ namespace HackMod05a
                             helihackb = true;
                             soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\helihack.wav");
                             soundPlayer2.Play();
-                            var heli = World.GetNearbyVehicles(Game.Player.Character.Position, 360f);
-                            foreach (Vehicle q in heli)
+                            var vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 360f);
+                            foreach (Vehicle q in vehicles)
                             {
                                 if (q.Model.IsHelicopter)
                                 {

@@ -106,19 +106,19 @@ namespace HackModv01b
             // playername and helptext keep their last values; before any match they are null. C#
             // concatenation turns a null name into an empty string, so a subtitle would then start
             // with " : ".
-            if (Game.Player.Character.Model == (Model)PedHash.Michael)
+            if (Game.Player.Character.Model == PedHash.Michael)
             {
                 // ~b~, ~g~ and ~r~ set the text colour, and ~w~ switches back to white, so only
                 // the name is coloured.
                 playername = "~b~Micheal~w~";
                 helptext = "~b~You are now connected to ctOS.~w~";
             }
-            if (Game.Player.Character.Model == (Model)PedHash.Franklin)
+            if (Game.Player.Character.Model == PedHash.Franklin)
             {
                 playername = "~g~Franklin~w~";
                 helptext = "~g~You are now connected to ctOS.~w~";
             }
-            if (Game.Player.Character.Model == (Model)PedHash.Trevor)
+            if (Game.Player.Character.Model == PedHash.Trevor)
             {
                 playername = "~r~Trevor~w~";
                 helptext = "~r~You are now connected to ctOS.~w~";
@@ -651,23 +651,23 @@ namespace HackModv01b
             Ped p = Game.Player.Character;
             // The search is centred on the player's ped with a 360-unit radius, and covers
             // pedestrians as well as drivers.
-            Ped[] dd = World.GetNearbyPeds(p, 360f);
-            for (int i = 0; i < dd.Length; i++)
+            Ped[] peds = World.GetNearbyPeds(p, 360f);
+            for (int i = 0; i < peds.Length; i++)
             {
-                // The i + 1 < dd.Length check keeps dd[i + 1] in range. As a result, the last ped
-                // in the array is never retasked, even if it is driving.
-                if (dd[i].IsInVehicle() && i + 1 < dd.Length)
+                // The i + 1 < peds.Length check keeps peds[i + 1] in range. As a result, the last
+                // ped in the array is never retasked, even if it is driving.
+                if (peds[i].IsInVehicle() && i + 1 < peds.Length)
                 {
                     // Only peds that are in a vehicle are retasked; each drives its own current
                     // vehicle.
-                    Vehicle v = dd[i].CurrentVehicle;
-                    dd[i].DrivingStyle = DrivingStyle.IgnoreLights;
-                    dd[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
-                    dd[i].DrivingStyle |= DrivingStyle.Rushed;
+                    Vehicle v = peds[i].CurrentVehicle;
+                    peds[i].DrivingStyle = DrivingStyle.IgnoreLights;
+                    peds[i].DrivingStyle |= DrivingStyle.SometimesOvertakeTraffic;
+                    peds[i].DrivingStyle |= DrivingStyle.Rushed;
                     // The target is wherever the next ped happens to be, which may be on foot or
                     // in another car. The speed adds 290 to the current speed; for example, a car
                     // moving at 15 is given 305.
-                    dd[i].Task.DriveTo(v, dd[i + 1].Position, 1, v.Speed + 290);
+                    peds[i].Task.DriveTo(v, peds[i + 1].Position, 1, v.Speed + 290);
                 }
             }
         }

@@ -44,21 +44,21 @@ namespace HackMod05a
             iFruitContact item = new iFruitContact("Aiden Pearce", index + 31);
             item.Selected += (parent, selected) =>
             {
-                Call();
+                CallAiden();
             };
             contactList.Add(item);
 
             item = new iFruitContact("Lester", index + 29);
             item.Selected += (parent, selected) =>
             {
-                Call2();
+                CallLester();
             };
             contactList.Add(item);
 
             item = new iFruitContact("BadBoy177", index + 30);
             item.Selected += (parent, selected) =>
             {
-                Call3();
+                CallBadBoy();
             };
             contactList.Add(item);
 
@@ -577,8 +577,8 @@ namespace HackMod05a
                     GTAVFunctions.Notify("ctOS connection lost", "ctOS", "ctOS network", CHAR.Default, IconType.SAD , true, true);
                     // Plays the connect sound first and the disconnect sound after the 5 second
                     // hold. This ordering matches the connect path below.
-                    soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                    soundPlayer2.Play();
+                    soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                    soundPlayer.Play();
                     // The flashes and the hold add up to 300 + 4×100 + 200 + 5000 + 4×100 + 200 =
                     // 6500 ms. This script's other handlers wait that long too.
                     GTA.Script.Wait(300);
@@ -599,8 +599,8 @@ namespace HackMod05a
                     UI.DrawTexture("./scripts/ctOSV/ctOSDisconnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                     GTA.Script.Wait(5000);
                     
-                    soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                    soundPlayer2.Play();
+                    soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                    soundPlayer.Play();
                     UI.DrawTexture("./scripts/ctOSV/ctOSDisconnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                     GTA.Script.Wait(100);
                     UI.DrawTexture("./scripts/ctOSV/ctOSDisconnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -632,8 +632,8 @@ namespace HackMod05a
                         // dipb is set before the first wait, so the guard is already in place
                         // while the sequence runs.
                         dipb = true;
-                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                        soundPlayer2.Play();
+                        soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                        soundPlayer.Play();
                         GTA.Script.Wait(300);
 
                         UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -651,8 +651,8 @@ namespace HackMod05a
                         // This uses the same 6500 ms total as the disconnect path.
                         GTA.Script.Wait(5000);
 
-                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                        soundPlayer2.Play();
+                        soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                        soundPlayer.Play();
                         UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                         GTA.Script.Wait(100);
                         UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -765,7 +765,7 @@ namespace HackMod05a
         /// Aiden Pearce's story call. The first time, it plays the dialogue, saves progress with a
         /// marker file and shows the connection animation. After that it only plays busy beeps.
         /// </summary>
-        void Call()
+        void CallAiden()
         {
             if (!AidenCalled)
             {
@@ -818,8 +818,8 @@ namespace HackMod05a
                 Wait(10000);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();
                 GTA.Script.Wait(300);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -837,8 +837,8 @@ namespace HackMod05a
                 // The disconnect sound starts at the same moment as the 5 second hold, not after
                 // it as in Ctos_Centers.
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 GTA.Script.Wait(5000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(100);
@@ -870,10 +870,10 @@ namespace HackMod05a
         }
 
         /// <summary>
-        /// Lester's story call. It follows the same pattern as Call, but with a longer dialogue and
-        /// a short scripted reply when he is called again.
+        /// Lester's story call. It follows the same pattern as CallAiden, but with a longer dialogue
+        /// and a short scripted reply when he is called again.
         /// </summary>
-        void Call2()
+        void CallLester()
         {
             if (!LesterCalled)
             {
@@ -982,8 +982,8 @@ namespace HackMod05a
                 Wait(10000);
                 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();
                 GTA.Script.Wait(300);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -1000,8 +1000,8 @@ namespace HackMod05a
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(5000);
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(100);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -1044,9 +1044,9 @@ namespace HackMod05a
         }
 
         /// <summary>
-        /// BadBoy177's story call. It follows the same pattern as Call, with a short dialogue.
+        /// BadBoy177's story call. It follows the same pattern as CallAiden, with a short dialogue.
         /// </summary>
-        void Call3()
+        void CallBadBoy()
         {
             if (!BadBoyCalled)
             {
@@ -1084,14 +1084,14 @@ namespace HackMod05a
                 BadBoyCalled = true;
                 System.IO.File.Create(@".\scripts\ctOSV\BadBoyCalled.ctos");
                 GTAVFunctions.Notify("Do not dissapoint me. You have to earn my trust. I'm about to open your world.", "BadBoy117", "Do not dissapoint me.", CHAR.AIDENPEARCE, IconType.Chat_Box, true, true);
-                // The help text is shown here before the 10 second wait, whereas Call and Call2
-                // show it at the end of the animation.
+                // The help text is shown here before the 10 second wait, whereas CallAiden and
+                // CallLester show it at the end of the animation.
                 DisplayHelpTextThisFrame("Open your phone ~INPUT_PHONE~ to access your new hack's and hack San Andreas!");
                 Wait(10000);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();
                 GTA.Script.Wait(300);
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
@@ -1107,8 +1107,8 @@ namespace HackMod05a
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(5000);
-                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 GTA.Script.Wait(100);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -1177,8 +1177,8 @@ namespace HackMod05a
                         // bout is set before the first wait, so a second press during the blackout
                         // gets the "wait" message.
                         bout = true;
-                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
-                        soundPlayer2.Play();
+                        soundPlayer = new SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
+                        soundPlayer.Play();
 
                         // Kept on until the end of the sequence. The flag is cleared only after
                         // the last flicker.
@@ -1213,8 +1213,8 @@ namespace HackMod05a
                         UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 40000, new Point(500, 50), new Size(242, 80));
                         GTA.Script.Wait(40000);
 
-                        soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
-                        soundPlayer2.Play();
+                        soundPlayer = new SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
+                        soundPlayer.Play();
                         UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
                         World.SetBlackout(false);
                         GTA.Script.Wait(100);
@@ -1297,8 +1297,8 @@ namespace HackMod05a
                                 // rnd.Next(100, 1980) gives 100 to 1979 inclusive. The amount is
                                 // drawn again on each pass.
                                 money = rnd.Next(100, 1980);
-                                soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
-                                soundPlayer2.Play();
+                                soundPlayer = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
+                                soundPlayer.Play();
                                 Game.Player.Money = Game.Player.Money + money;
 
                                 UI.DrawTexture("./scripts/ctOSV/Money.png", 1, 1, 10000, new Point(350, 500), new Size(242, 80));
@@ -1357,8 +1357,8 @@ namespace HackMod05a
                             systemkeyb = true;
                             // rnd.Next(100, 150) gives 100 to 149 inclusive.
                             money = rnd.Next(100, 150);
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
+                            soundPlayer.Play();
                             Game.Player.Money = Game.Player.Money + money;
 
                             UI.DrawTexture("./scripts/ctOSV/SystemKey.png", 1, 1, 10000, new Point(350, 500), new Size(468, 61));
@@ -1402,8 +1402,8 @@ namespace HackMod05a
                         if (!tripalarmb)
                         {
                             tripalarmb = true;
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
+                            soundPlayer.Play();
                             var vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
                             foreach (Vehicle q in vehicles)
                             {
@@ -1458,8 +1458,8 @@ namespace HackMod05a
                         if (!hackmessb)
                         {
                             hackmessb = true;
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
+                            soundPlayer.Play();
                             UI.DrawTexture("./scripts/ctOSV/Chat1.png", 1, 1, 5000, new Point(400, 500), new Size(519, 199));
                             // Waits 2500 ms between most textures. Chat4 is given 3000 ms. The
                             // whole sequence blocks for 13 seconds, and Chat6 stays up for 5
@@ -1519,8 +1519,8 @@ namespace HackMod05a
                         if (!trafficb)
                         {
                             trafficb = true;
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\hack.wav");
+                            soundPlayer.Play();
                             var peds = World.GetNearbyPeds(Game.Player.Character, 360f);
                             for (int i = 0; i < peds.Length; i++)
                             {
@@ -1578,8 +1578,8 @@ namespace HackMod05a
                         if (!hcb)
                         {
                             hcb = true;
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\call.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\call.wav");
+                            soundPlayer.Play();
 
                             // The frame list holds 11×6 + 2 + 11×6 + 31 = 165 frames.
                             var frames = new List<int>();
@@ -1646,8 +1646,8 @@ namespace HackMod05a
                         if (!helihackb)
                         {
                             helihackb = true;
-                            soundPlayer2 = new SoundPlayer(@".\scripts\ctOSV\helihack.wav");
-                            soundPlayer2.Play();
+                            soundPlayer = new SoundPlayer(@".\scripts\ctOSV\helihack.wav");
+                            soundPlayer.Play();
                             var vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 360f);
                             foreach (Vehicle q in vehicles)
                             {
@@ -1738,7 +1738,7 @@ namespace HackMod05a
         /// Replaced with a new player for each sound, so starting a new sound drops the reference
         /// to the previous one.
         /// </summary>
-        public System.Media.SoundPlayer soundPlayer2;
+        public System.Media.SoundPlayer soundPlayer;
 
         /// <summary>
         /// The busy flags for each hack. Each is set before the hack's work begins and cleared at

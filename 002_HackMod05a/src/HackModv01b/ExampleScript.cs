@@ -34,7 +34,7 @@ namespace HackModv01b
         /// One field shared by every effect. Each new sound replaces the reference, and the earlier
         /// player is dropped even if its sound is still playing.
         /// </summary>
-        public SoundPlayer soundPlayer2;
+        public SoundPlayer soundPlayer;
         
 
         public ExampleScript()
@@ -49,17 +49,17 @@ namespace HackModv01b
             // The handlers ignore both event arguments. Contact numbers run from 29 to 39, one per
             // contact, with no repeats.
             iFruitContact item = new iFruitContact("Aiden Pearce", 31);
-            item.Selected += (parent, it) => Call();
+            item.Selected += (parent, it) => CallAiden();
             contactList.Add(item);
 
 
             item = new iFruitContact("Lester", 29);
-            item.Selected += (parent, it) => Call2();
+            item.Selected += (parent, it) => CallLester();
             contactList.Add(item);
 
 
             item = new iFruitContact("BadBoy177", 30);
-            item.Selected += (parent, it) => Call3();
+            item.Selected += (parent, it) => CallBadBoy();
             contactList.Add(item);
 
             item = new iFruitContact("Blackout", 32);
@@ -129,7 +129,7 @@ namespace HackModv01b
             }
         }
 
-        private void Call()
+        private void CallAiden()
         {
             if (AidenCalled == false)
             {
@@ -199,8 +199,8 @@ namespace HackModv01b
                 // files must sit under scripts\ctOSV there. Play throws if the file is missing,
                 // which ends the method at that point; the flag and the restored control are
                 // already in place by then.
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -215,8 +215,8 @@ namespace HackModv01b
                 // The 5000 ms overlay covers the Wait(5000) below. Here the disconnect sound
                 // starts together with it, not after it.
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 Wait(5000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -231,10 +231,11 @@ namespace HackModv01b
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
             }
         }
-        private void Call2()
+        private void CallLester()
         {
-            // Same structure as Call, with 26 subtitle lines. Including the final Wait, the player
-            // is protected and frozen for 2000 + 26 × 3000 = 80000 ms before control returns.
+            // Same structure as CallAiden, with 26 subtitle lines. Including the final Wait, the
+            // player is protected and frozen for 2000 + 26 × 3000 = 80000 ms before control
+            // returns.
             if (LesterCalled == false)
             {
                 Game.Player.Character.IsBulletProof = true;
@@ -340,14 +341,14 @@ namespace HackModv01b
                 LesterCalled = true;
                 GTAVFunctions.Notify("Alright so the ctOS system will be online tommorow, I need you to come to my house ASAP.", "Lester", "Come Soon", CHAR.Lester, IconType.Chat_Box, true, true);
 
-                // A 10 s pause after the notification, as in Call, before the same overlay
+                // A 10 s pause after the notification, as in CallAiden, before the same overlay
                 // sequence.
                 Wait(10000);
 
 
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();                                                                                    
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();                                                                                    
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -363,8 +364,8 @@ namespace HackModv01b
                 // In this method the disconnect sound starts only after the 5000 ms overlay has
                 // run out.
                 Wait(5000);
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -378,7 +379,7 @@ namespace HackModv01b
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
             }
         }
-        private void Call3()
+        private void CallBadBoy()
         {
 
             // Shortest story call: 2000 + 5 × 3000 = 17000 ms of dialogue. Unlike the other two
@@ -434,8 +435,8 @@ namespace HackModv01b
                 // the script about 17000 + 2000 + 10000 + 6500 = 35500 ms.
                 Wait(10000);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Connected.wav");
+                soundPlayer.Play();
                 Wait(300);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
@@ -449,8 +450,8 @@ namespace HackModv01b
                 Wait(200);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 5000, new Point(500, 50), new Size(242, 80));
                 Wait(5000);
-                soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
-                soundPlayer2.Play();
+                soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\Disconnected.wav");
+                soundPlayer.Play();
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 150, new Point(500, 50), new Size(242, 80));
                 Wait(100);
                 UI.DrawTexture("./scripts/ctOSV/ctOSConnectedLS.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
@@ -487,8 +488,8 @@ namespace HackModv01b
             World.SetBlackout(true);
 
             // The lights go out before the sound starts; the flicker begins 100 ms later.
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutStart.wav");
+            soundPlayer.Play();
 
             // While the blackout runs, other peds ignore the player. The flag is cleared
             // unconditionally at the end, including any earlier setting it had.
@@ -524,8 +525,8 @@ namespace HackModv01b
             UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 40000, new Point(500, 50), new Size(242, 80));
             Wait(40000);
             // The end-of-blackout sound starts with the closing flicker rather than after it.
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\BlackoutOver.wav");
+            soundPlayer.Play();
             UI.DrawTexture("./scripts/ctOSV/blackoutIcon.png", 1, 1, 50, new Point(500, 50), new Size(242, 80));
             World.SetBlackout(false);
             Wait(100);
@@ -573,8 +574,8 @@ namespace HackModv01b
         /// </summary>
         private void Money()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
+            soundPlayer.Play();
             // The money is credited before the overlay is drawn, so it is granted even if the
             // image fails to show.
             Game.Player.Money += 1980;
@@ -586,8 +587,8 @@ namespace HackModv01b
         /// </summary>
         private void SystemKey()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
+            soundPlayer.Play();
             Game.Player.Money += 1980;
             UI.DrawTexture("./scripts/ctOSV/SystemKey.png", 1, 1, 10000, new Point(350, 500), new Size(468, 61));
         }
@@ -597,8 +598,8 @@ namespace HackModv01b
         /// </summary>
         public void TripAlarm()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
+            soundPlayer.Play();
             // The radius of 70 is in world units around the player's current position.
             Vehicle[] vehicles = World.GetNearbyVehicles(Game.Player.Character.Position, 70f);
             foreach (Vehicle vehicle in vehicles)
@@ -622,8 +623,8 @@ namespace HackModv01b
         /// </summary>
         private void HackMess()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
+            soundPlayer.Play();
             // Same position and size for every image, so each new image is drawn over the previous
             // one.
             UI.DrawTexture("./scripts/ctOSV/Chat1.png", 1, 1, 5000, new Point(400, 500), new Size(519, 199));
@@ -646,8 +647,8 @@ namespace HackModv01b
         private void traffic()
         {
 
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\hack.wav");
+            soundPlayer.Play();
             Ped p = Game.Player.Character;
             // The search is centred on the player's ped with a 360-unit radius, and covers
             // pedestrians as well as drivers.
@@ -678,8 +679,8 @@ namespace HackModv01b
         /// </summary>
         private void HackCall()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\call.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\call.wav");
+            soundPlayer.Play();
             // Each frame lasts 350 ms while the next one is drawn 100 ms later, so every frame
             // overlaps the following three (drawn at 0, gone at 350, next frames at 100, 200 and
             // 300).
@@ -1072,8 +1073,8 @@ namespace HackModv01b
         /// </summary>
         public void HackHeli()
         {
-            soundPlayer2 = new System.Media.SoundPlayer(@".\scripts\ctOSV\helihack.wav");
-            soundPlayer2.Play();
+            soundPlayer = new System.Media.SoundPlayer(@".\scripts\ctOSV\helihack.wav");
+            soundPlayer.Play();
             // The model is passed as a raw hash, so only vehicles of that one model are affected.
             Vehicle[] heli = World.GetNearbyVehicles(Game.Player.Character.Position, 360f, (Model)353883353);
             foreach (Vehicle v in heli)

@@ -11,13 +11,13 @@ namespace HackMod05a
         public Drawer()
         {
             Interval = 5;
-            Tick += DT;
+            Tick += OnTick;
         }
         /// <summary>
         /// Runs about every 5 ms so labels are redrawn each frame; peds out to 50 units are
         /// checked, wider than the 20 used to start the actions.
         /// </summary>
-        private void DT(object sender, EventArgs e)
+        private void OnTick(object sender, EventArgs e)
         {
             foreach (Ped p in World.GetNearbyPeds(Game.Player.Character.Position, 50f))
             {

@@ -8,8 +8,8 @@ namespace HackMod05a
     public class MoreEvents : Script
 
     {
-        private int mpd;
-        private int sce;
+        private int duration;
+        private int scenario;
         private Random rnd = new Random();
         public MoreEvents()
         {
@@ -71,10 +71,10 @@ namespace HackMod05a
                 {
                     // Call length is drawn per ped from 10000 to 99999, since Next excludes its
                     // upper bound.
-                    mpd = rnd.Next(10000, 100000);
+                    duration = rnd.Next(10000, 100000);
 
 
-                    p.Task.UseMobilePhone(mpd);
+                    p.Task.UseMobilePhone(duration);
                     // Only cars get the cruise task; a ped on a bike or in any other vehicle keeps
                     // the phone task alone.
                     if (p.IsInVehicle())
@@ -151,37 +151,37 @@ namespace HackMod05a
 
                         {
                             // Next(1, 7) yields 1 to 6, one value per scenario below, so every
-                            // draw starts exactly one; the game ends it after mpd milliseconds.
-                            mpd = rnd.Next(10000, 100000);
-                            sce = rnd.Next(1, 7);
-                                 if (sce == 1)
+                            // draw starts exactly one; the game ends it after duration milliseconds.
+                            duration = rnd.Next(10000, 100000);
+                            scenario = rnd.Next(1, 7);
+                                 if (scenario == 1)
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
-                                if (sce == 2)
+                                if (scenario == 2)
 
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
-                                if (sce == 3)
+                                if (scenario == 3)
 
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
-                                if (sce == 4)
+                                if (scenario == 4)
 
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_TOURIST_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_TOURIST_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
-                                if (sce == 5)
+                                if (scenario == 5)
 
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
-                                if (sce == 6)
+                                if (scenario == 6)
 
                                 {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT_FAT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, mpd, false, true);
+                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT_FAT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                                 }
 
                             }

@@ -86,7 +86,7 @@ namespace GTAV_Functions
         public static void DisplayHelpTextThisFrame(string text)
         {
             Function.Call(Hash._SET_TEXT_COMPONENT_FORMAT, new InputArgument[] {"STRING"});
-            Function.Call((Hash)0x6C188BE134E074AA, new InputArgument[] {text});
+            Function.Call(Hash._ADD_TEXT_COMPONENT_STRING, new InputArgument[] {text});
             Function.Call(Hash._DISPLAY_HELP_TEXT_FROM_STRING_LABEL, new InputArgument[] { 0, 0, 1, -1 });
         }
 
@@ -100,7 +100,7 @@ namespace GTAV_Functions
             // Follows the same three-step pattern as DisplayHelpTextThisFrame with the same middle
             // call for the text, but the last call is given the blip.
             Function.Call((Hash)0xF9113A30DE5C6670, new InputArgument[] {"STRING"});
-            Function.Call((Hash)0x6C188BE134E074AA, new InputArgument[] {text});
+            Function.Call(Hash._ADD_TEXT_COMPONENT_STRING, new InputArgument[] {text});
             Function.Call((Hash)0xBC38B49BCB83BC9B, new InputArgument[] {blip});
         }
 
@@ -221,7 +221,7 @@ namespace GTAV_Functions
             // The message goes through the same text-passing native as the help text. It is set
             // before the picture call, and the draw call at the end produces the returned int.
             Function.Call((Hash)0x202709F4C58A0424, "STRING");
-            Function.Call((Hash)0x6C188BE134E074AA, Message);
+            Function.Call(Hash._ADD_TEXT_COMPONENT_STRING, Message);
             if (ShakePad)
                 Function.Call(Hash.SET_CONTROL_SHAKE,0, 1000, 10);
         

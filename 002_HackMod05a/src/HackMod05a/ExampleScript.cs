@@ -1154,7 +1154,7 @@ namespace HackMod05a
         {
             Function.Call(Hash._SET_TEXT_COMPONENT_FORMAT, "STRING");
             Function.Call(Hash._ADD_TEXT_COMPONENT_STRING, text);
-            Function.Call((Hash)0x238FFE5C7B0498A6, 0, 0, 1, -1);
+            Function.Call(Hash._DISPLAY_HELP_TEXT_FROM_STRING_LABEL, 0, 0, 1, -1);
         }
 
         /// <summary>

@@ -11,6 +11,7 @@ namespace HackMod05a
         private int duration;
         private int scenario;
         private Random rnd = new Random();
+        private static readonly string[] PhoneScenarios = { "WORLD_HUMAN_MOBILE_FILM_SHOCKING", "WORLD_HUMAN_STAND_MOBILE", "WORLD_HUMAN_STAND_MOBILE_UPRIGHT", "WORLD_HUMAN_TOURIST_MOBILE", "EAR_TO_TEXT", "EAR_TO_TEXT_FAT" };
         public MoreEvents()
         {
             // Both handlers share this 30000 ms interval, so each runs at most about every 30
@@ -150,40 +151,12 @@ namespace HackMod05a
                         && !p.IsInVehicle()))
 
                         {
-                            // Next(1, 7) yields 1 to 6, one value per scenario below, so every
-                            // draw starts exactly one; the game ends it after duration milliseconds.
+                            // Next(1, 7) yields 1 to 6, one value per entry of PhoneScenarios, so
+                            // every draw starts exactly one; the game ends it after duration
+                            // milliseconds.
                             duration = rnd.Next(10000, 100000);
                             scenario = rnd.Next(1, 7);
-                                 if (scenario == 1)
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_MOBILE_FILM_SHOCKING", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-                                if (scenario == 2)
-
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-                                if (scenario == 3)
-
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_STAND_MOBILE_UPRIGHT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-                                if (scenario == 4)
-
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "WORLD_HUMAN_TOURIST_MOBILE", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-                                if (scenario == 5)
-
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-                                if (scenario == 6)
-
-                                {
-                                    Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, "EAR_TO_TEXT_FAT", p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
-                                }
-
+                            Function.Call(Hash.TASK_START_SCENARIO_AT_POSITION, p, PhoneScenarios[scenario - 1], p.Position.X, p.Position.Y, p.Position.Z, p.Heading, duration, false, true);
                             }
                         }
                     }
